@@ -75,7 +75,15 @@ public class ResMgr : SingletonBase<ResMgr>
             // （把 逻辑交由 外面处理 （或处理者））
 
             //相当于 写了 回调函数
-        callback(rr.asset as T);
+        // A loaded prefab is instantiated, as Load does.
+        if (rr.asset is GameObject)
+        {
+            callback(GameObject.Instantiate(rr.asset) as T);
+        }
+        else
+        {
+            callback(rr.asset as T);
+        }
 
     }
 

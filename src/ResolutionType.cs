@@ -1,0 +1,6 @@
+public enum ResolutionType
+{
+    little,
+    mid,
+    big,
+}

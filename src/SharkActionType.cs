@@ -1,0 +1,6 @@
+public enum SharkActionType
+{
+    Swim,
+    Attack_Boat,
+    Attack_Fish,
+}
