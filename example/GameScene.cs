@@ -1,0 +1,7 @@
+/// <summary>The sea.</summary>
+public static class SeaScene
+{
+    public static void Build()
+    {
+    }
+}
