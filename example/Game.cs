@@ -17,12 +17,13 @@ public static class Game
     public static void Start(string prefsFile, int screenWidth = 1920, int screenHeight = 1080)
     {
         Host.Reset();
+        SeaScene.storeToolBuff = new bool[2];
         Host.SetScreen(screenWidth, screenHeight);
         Host.PrefsFile = prefsFile;
         Prefabs.Register();
         Host.AddScene("MainScene", Scenes.MainScene);
         Host.AddScene("GameScene_HomeCentre", Scenes.HomeCentre);
-        Host.AddScene("GameScene", SeaScene.Build);
+        Host.AddScene("GameScene", SeaScene.GameScene);
         SceneManager.LoadScene("MainScene");
         Host.Step();
     }

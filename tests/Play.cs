@@ -6,9 +6,11 @@ using Xunit;
 /// <summary>A new run of the game, played with the program's own commands; no script may throw.</summary>
 public abstract class Play : IDisposable
 {
-    protected Play() : this(1920, 1080) { }
-
-    protected Play(int screenWidth, int screenHeight) { Game.Start(null, screenWidth, screenHeight); }
+    protected Play(int screenWidth = 1920, int screenHeight = 1080)
+    {
+        Game.Start(null, screenWidth, screenHeight);
+        UnityEngine.Random.InitState(1);
+    }
 
     protected static void Do(params string[] lines)
     {
@@ -20,6 +22,9 @@ public abstract class Play : IDisposable
     {
         return Host.Objects.LastOrDefault(obj => obj.name == name && obj.activeInHierarchy);
     }
+
+    /// <summary>Every object of that name, active or not.</summary>
+    protected static GameObject[] All(string name) { return Host.Objects.Where(obj => obj.name == name).ToArray(); }
 
     protected static T Get<T>(string name) { return Active(name).GetComponent<T>(); }
 

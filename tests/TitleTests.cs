@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -81,6 +83,19 @@ public class TitleTests : Play
 
         Do("wait 4");
         Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void TheJoystickPanelLogsBothMessagesWhenShown()
+    {
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try { Do("show JoyStickPanel", "wait 0.1"); }
+        finally { Console.SetOut(console); }
+        string[] lines = output.ToString().Split(Environment.NewLine);
+        Assert.Contains("[Log] 打开摇杆面板", lines);
+        Assert.Contains("[Log] 打开摇杆面板2", lines);
     }
 }
 

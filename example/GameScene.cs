@@ -1,7 +1,0 @@
-/// <summary>The sea.</summary>
-public static class SeaScene
-{
-    public static void Build()
-    {
-    }
-}
