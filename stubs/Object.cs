@@ -22,8 +22,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object obj) { return !(obj is null) && !obj.destroyed; }
-
         public override bool Equals(object other) { return other is Object obj ? this == obj : other == null && destroyed; }
 
         public override int GetHashCode() { return base.GetHashCode(); }
