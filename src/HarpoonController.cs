@@ -29,8 +29,8 @@ public class HarpoonController : MonoBehaviour
 
     void Update()
     {
-        // Rock is the idle state: collider and image off until a throw. On mobile isAttack blocks
-        // a second throw until the harpoon returns; the mouse path has no such guard.
+        // Rock is the idle state: collider and image off until a throw. isAttack blocks a second
+        // throw until the harpoon returns.
         if(haipoomState == HookState.Rock)
         {
             coll2D.enabled = false;
@@ -50,11 +50,12 @@ public class HarpoonController : MonoBehaviour
                     isAttack = true;
                 }
             }
-            else if(Input.GetMouseButtonDown(1))
+            else if(Input.GetMouseButtonDown(1) && !isAttack)
             {
             StartCoroutine(DelayObjectActivate(0.5f));
             GetTargetPosition();
             oldManAttack.Broadcast();
+            isAttack = true;
             }
         }
         else
