@@ -111,7 +111,7 @@ public static class SeaScene
         GameObject shark = Build.Make(name, null, x, y);
         shark.tag = "Shark";
         Build.Add<BoxCollider2D>(shark, "size", new Vector2(2, 1));
-        Build.Add<SharkController>(shark, "attackSpeed", 4, "maxMoveSpeed", 3, "minMoveSpeed", 1, "changeTimePoint", 3, "changeActionTime", 5,
+        Build.Add<SharkController>(shark, "attackSpeed", 10, "maxMoveSpeed", 3, "minMoveSpeed", 1, "changeTimePoint", 3, "changeActionTime", 5,
             "sharkWeapom", Prefabs.Bite, "maxBeingHitCount", 3, "blood", Prefabs.Blood, "attack_Ready", "attack_ready", "attack_End", "attack_end",
             "skeletonAnimation", Build.Make("Skeleton", shark).AddComponent<SkeletonAnimation>(), "dieBool", Build.Sprite("dead", shark, false));
     }

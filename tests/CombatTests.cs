@@ -32,7 +32,7 @@ public class CombatTests : Sea
         Only(shark, fish);
         Build.Set(shark.GetComponent<SharkController>(), "actionType", SharkActionType.Attack_Boat);
         shark.transform.position = new Vector3(3, 0, 0);
-        Do("wait 1.5");
+        Do("wait 0.8");
         Assert.Contains(All("SharkBite(Clone)"), bite => bite.activeSelf && bite.tag == "SharkZ");
         Assert.Equal("鲨鱼吃", Host.LastSound);
 
@@ -40,6 +40,20 @@ public class CombatTests : Sea
         Do("wait 0.04");
         Assert.False(shark.activeSelf);
         Assert.False(fish.activeSelf);
+    }
+
+    [Fact]
+    public void ASharkSetOnTheHookedFishCatchesUpAndBitesItAtTheBoat()
+    {
+        GameObject shark = All("Shark")[0], fish = All("SmallFish")[0];
+        Only(shark, fish);
+        Hook(fish, "1");
+        Build.Set(shark.GetComponent<SharkController>(), "actionType", SharkActionType.Attack_Fish);
+        shark.transform.position = new Vector3(2, -4, 0);
+        Do("wait 1");
+        Assert.Contains(All("SharkBite(Clone)"), bite => bite.activeSelf);
+        Assert.False(fish.activeSelf);
+        Assert.Equal(0, P.getFishWight);
     }
 
     [Fact]
@@ -65,6 +79,36 @@ public class CombatTests : Sea
     {
         ObjectPoolManager.Release(Prefabs.Bite, fish.transform.position);
         Do("wait 0.04");
+    }
+
+    [Fact]
+    public void SharksBleedOnEachHarpoonHitSinkAfterTheirCountAndAThrowCostsWillpowerAndHungerOnce()
+    {
+        GameObject shark = All("Shark")[0];
+        Only(shark);
+        Transform harpoon = Find<HarpoonController>().transform;
+        Do("mouse right 3 -1", "wait 0.2", "mouse right 3 -1", "wait 0.5");
+        Assert.Equal(95f, P.CurrentHungerValue);
+        for (int hit = 1; hit <= 2; hit++)
+        {
+            shark.transform.position = harpoon.position;
+            Do("wait 0.02");
+            Assert.Equal("鲨鱼被击中", Host.LastSound);
+            Host.LastSound = null;
+            shark.transform.position = new Vector3(-12, -5, 0);
+            Do("wait 0.02");
+        }
+        Assert.Equal(90f, P.CurrentWillPowerValue);
+        Assert.Contains(All("Blood(Clone)"), blood => blood.activeSelf);
+        Assert.Null(Active("dead"));
+
+        Do("wait 2", "mouse right 3 -1", "wait 0.7");
+        shark.transform.position = harpoon.position;
+        Do("wait 0.04");
+        Assert.Equal(80f, P.CurrentWillPowerValue);
+        Assert.NotNull(Active("dead"));
+        Do("wait 2");
+        Assert.False(shark.activeSelf);
     }
 
     [Fact]
@@ -112,7 +156,7 @@ public class CombatTests : Sea
     }
 }
 
-/// <summary>Jobs 14, 15 and 26 on a mobile platform, where the harpoon flies to an aim position.</summary>
+/// <summary>Jobs 14 and 26 on a mobile platform, where the harpoon flies to an aim position.</summary>
 public class MobileTests : Sea
 {
     public MobileTests() : base("mobile") { }
@@ -134,35 +178,6 @@ public class MobileTests : Sea
         Assert.Equal((false, true), (All("harpoon_1")[0].activeSelf, All("harpoon_2")[0].activeSelf));
         Do("wait 2");
         Assert.Equal(95f, P.CurrentHungerValue);
-    }
-
-    [Fact]
-    public void SharksBleedOnEachHarpoonHitSinkAfterTheirCountAndAThrowCostsWillpowerOnce()
-    {
-        GameObject shark = All("Shark")[0];
-        Only(shark);
-        Transform harpoon = Find<HarpoonController>().transform;
-        Do("call GamePanel.Harpoonp1", "call GamePanel.HarpoonAttack", "wait 0.7");
-        for (int hit = 1; hit <= 2; hit++)
-        {
-            shark.transform.position = harpoon.position;
-            Do("wait 0.02");
-            Assert.Equal("鲨鱼被击中", Host.LastSound);
-            Host.LastSound = null;
-            shark.transform.position = new Vector3(-12, -5, 0);
-            Do("wait 0.02");
-        }
-        Assert.Equal(90f, P.CurrentWillPowerValue);
-        Assert.Contains(All("Blood(Clone)"), blood => blood.activeSelf);
-        Assert.Null(Active("dead"));
-
-        Do("wait 2", "call GamePanel.HarpoonAttack", "wait 0.7");
-        shark.transform.position = harpoon.position;
-        Do("wait 0.04");
-        Assert.Equal(80f, P.CurrentWillPowerValue);
-        Assert.NotNull(Active("dead"));
-        Do("wait 2");
-        Assert.False(shark.activeSelf);
     }
 
     [Fact]
