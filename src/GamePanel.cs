@@ -25,7 +25,7 @@ public class GamePanel : BasePanel
     [SerializeField] private Text dayCount;//天数显示
 
     /// <summary>
-    /// Flipped only by the pause button in this panel.
+    /// Set by the pause button from isGamePause, which PausePanel sets while shown.
     /// </summary>
     bool openPaesePanel;
 
@@ -196,8 +196,8 @@ public class GamePanel : BasePanel
 
     private void PonePausePanel()
     {
-        // Each press alternates between showing the pause panel on the top layer and hiding it.
-        openPaesePanel = !openPaesePanel;
+        // Each press shows the pause panel on the top layer when it is not shown, else hides it.
+        openPaesePanel = !GameInitialData.Instance.isGamePause;
         if (openPaesePanel)
         {
             UIManager.GetInstance().ShowPanel<PausePanel>("PausePanel",E_UI_Layer.Top);

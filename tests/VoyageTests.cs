@@ -112,8 +112,11 @@ public class VoyageTests : Sea
         Assert.Null(Find<PausePanel>());
         Assert.False(GameInitialData.Instance.isGamePause);
 
+        Do("click btn_pause", "wait 0.1");
+        Assert.NotNull(Find<PausePanel>());
+        Assert.True(GameInitialData.Instance.isGamePause);
         GameManager before = G;
-        Do("click btn_pause", "click btn_pause", "wait 0.1", "click btn_ReStart", "wait 0.1");
+        Do("click btn_ReStart", "wait 0.1");
         Assert.NotSame(before, G);
         Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
         Do("click btn_pause", "wait 0.1", "click btn_Close", "wait 0.1");
