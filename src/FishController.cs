@@ -162,9 +162,9 @@ public class FishController : MonoBehaviour
     protected void SetRandomMoveDirectionAndMoveSpeed()
     {
         
-            // randomX is rerolled only outside -10..10; inside it the fish keeps its last x
-            // direction and only y changes. It starts at 0, which allows purely vertical swimming.
-            if(transform.position.x > maxX || transform.position.x < minX){
+            // randomX is rerolled outside -10..10, and while it is still 0 (never drawn); inside
+            // the band the fish keeps its last x direction and only y changes.
+            if(randomX == 0 || transform.position.x > maxX || transform.position.x < minX){
                 randomX = Random.Range(-1f, 1f);
             }
             randomY = Random.Range(-1f, 1f);
@@ -187,11 +187,11 @@ public class FishController : MonoBehaviour
     // 鱼与两侧边界接触的时候更改方向，鱼不会上浮到海面
     private void ActivityBoundary()
     {
-        // The ±15 turn limit is wider than the ±10 reroll band. The flip runs every frame while
-        // past it, so the fish can jitter until it swims back.
+        // The ±15 turn limit is wider than the ±10 reroll band. Past it the fish is turned back
+        // toward the middle, every frame until it is inside again.
         if (transform.position.x >= 15 || transform.position.x <= -15)
         {
-            SetMoveDirection(-moveDirection.x, moveDirection.y);
+            SetMoveDirection(transform.position.x > 0 ? -Mathf.Abs(moveDirection.x) : Mathf.Abs(moveDirection.x), moveDirection.y);
         }
         if (transform.position.y <= -6)
         {

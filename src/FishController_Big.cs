@@ -21,6 +21,8 @@ public class FishController_Big : FishController
         base.OnEnable();
         // Range(0,2) on ints gives 0 or 1.
         index = Random.Range(0, 2);
+        countdown = 2f;
+        triggerSharkCount = 0;
     }
 
     void OnDisable()

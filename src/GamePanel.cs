@@ -213,6 +213,8 @@ public class GamePanel : BasePanel
     System.Collections.IEnumerator DelayObjectActivate(float time)
     {
         yield return new WaitForSeconds(time);
+        // A give-up during the stay has already ended it, with its own level time.
+        if (MonoSingleton<GameManager>.GetInstance().isGiveUpGame) yield break;
         // Once the island flags are cleared, Update hides dreamImage and resets inIsland on the
         // next frame.
         MonoSingleton<GameManager>.GetInstance().isLandIsland = false;

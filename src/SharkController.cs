@@ -48,6 +48,12 @@ public class SharkController : MonoBehaviour
     private float intiliRotationspeed;
     [SerializeField] private float rotationspeed = 10;
     [SerializeField] private float _targetAngle = 20;
+    // The base rotation speed is taken once, as an attack multiplies rotationspeed.
+    void Awake()
+    {
+        intiliRotationspeed = rotationspeed;
+    }
+
     /// <summary>
     /// Pooled sharks are re-enabled rather than created, so every per-life field is reset here; the
     /// y scale is forced back to 1 because Die flips it to -1.
@@ -58,8 +64,9 @@ public class SharkController : MonoBehaviour
         currentActionTime = changeActionTime;
         beingHit=false;
         beingHitCount=0;
-        intiliRotationspeed = rotationspeed;
         isDie = false;
+        dieBool.SetActive(false);
+        skeletonAnimation.timeScale = 1;
         transform.localScale = new Vector3(transform.localScale.x, 1, 1);
     }   
 
@@ -124,12 +131,13 @@ public class SharkController : MonoBehaviour
 
 
     /// <summary>
-    /// The direction is only re-rolled while the shark is outside x -10..10; inside that band
-    /// randomX/randomY keep their previous values, so the shark keeps its heading with a new speed.
+    /// The direction is only re-rolled while the shark is outside x -10..10, or before it was ever
+    /// drawn; inside that band randomX/randomY keep their previous values, so the shark keeps its
+    /// heading with a new speed.
     /// </summary>
     void SetRandomMoveDirectionAndMoveSpeed()
     {
-        if(transform.position.x > maxX|| transform.position.x< minX)
+        if(randomX == 0 || transform.position.x > maxX|| transform.position.x< minX)
         {
           randomX = Random.Range(-1.0f,1.0f);
           randomY = Random.Range(-1.0f,1.0f);
@@ -150,19 +158,19 @@ public class SharkController : MonoBehaviour
     }
 
     /// <summary>
-    /// Order matters: side and bottom bounces first, then the boat ceiling forces y to -1, and
-    /// finally anything past x ±20 or y ±10 is recycled to the pool.
+    /// Order matters: side and bottom bounces back toward the inside first, then the boat ceiling
+    /// forces y to -1, and finally anything past x ±20 or y ±10 is recycled to the pool.
     /// </summary>
     private void ActivityBoundary()
     {
         if(transform.position.x >= 15 || transform.position.x <=-15)
         {
-          SetMoveDirection(-moveDirection.x, moveDirection.y);
+          SetMoveDirection(transform.position.x > 0 ? -Mathf.Abs(moveDirection.x) : Mathf.Abs(moveDirection.x), moveDirection.y);
         }
 
         if(transform.position.y <= -6)
         {
-            SetMoveDirection(moveDirection.x, -moveDirection.y);
+            SetMoveDirection(moveDirection.x, Mathf.Abs(moveDirection.y));
         }
 
         // Looked up every frame, so a Boat-tagged object must exist while sharks are active.
@@ -248,8 +256,8 @@ public class SharkController : MonoBehaviour
         {
             skeletonAnimation.AnimationName = attack_Ready;
             transform.position = Vector3.MoveTowards(transform.position, hookPosition.position, attackSpeed*Time.deltaTime);
-            // Distances and facing here use boatPosition, which is only assigned in Attack_Boat or
-            // ActivityBoundary, while the shark itself moves toward the hook.
+            // Facing uses boatPosition (the hook hangs at the boat's x), which is only assigned in
+            // Attack_Boat or ActivityBoundary; the bite and the attack's end follow the hook.
             if(transform.position.x >boatPosition.position.x)
             {
                 rotationspeed = intiliRotationspeed*10;
@@ -262,7 +270,7 @@ public class SharkController : MonoBehaviour
                 transform.localScale = new Vector3(1, 1, 1);
                 FishRotation(-1);
             }
-            float distance = Vector3.Distance(transform.position,boatPosition.position);
+            float distance = Vector3.Distance(transform.position,hookPosition.position);
             if(distance <=0.3f && !isSpawnWeapon)
             {
                 Vector2 bloodPoint = new Vector2(transform.position.x,transform.position.y-1);

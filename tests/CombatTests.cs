@@ -43,16 +43,18 @@ public class CombatTests : Sea
     }
 
     [Fact]
-    public void ASharkSetOnTheHookedFishCatchesUpAndBitesItAtTheBoat()
+    public void ASharkSetOnTheHookedFishCatchesUpAndBitesItOnTheHook()
     {
         GameObject shark = All("Shark")[0], fish = All("SmallFish")[0];
         Only(shark, fish);
         Hook(fish, "1");
         Build.Set(shark.GetComponent<SharkController>(), "actionType", SharkActionType.Attack_Fish);
         shark.transform.position = new Vector3(2, -4, 0);
-        Do("wait 1");
+        Do("wait 0.6");
         Assert.Contains(All("SharkBite(Clone)"), bite => bite.activeSelf);
         Assert.False(fish.activeSelf);
+        Assert.True(H.transform.position.y < P.transform.position.y - 1);
+        Do("wait 1");
         Assert.Equal(0, P.getFishWight);
     }
 

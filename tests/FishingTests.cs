@@ -48,6 +48,11 @@ public class FishingTests : Sea
         G.isSunnyDay = false;
         Do("wait 3.1");
         Assert.All(fish, f => Assert.InRange(f.transform.Find("Skeleton").GetComponent<SkeletonAnimation>().timeScale, 2, 4));
+
+        fish[0].transform.position = new Vector3(15.5f, -3, 0);
+        fish[0].moveDirection = Vector3.right;
+        Do("wait 1");
+        Assert.True(fish[0].transform.position.x < 15);
     }
 
     [Fact]

@@ -66,6 +66,7 @@ public class VoyageTests : Sea
         Assert.True(G.isGiveUpGame);
         Do("wait 4.9");
         Assert.Null(Find<WinPanel>());
+        Assert.InRange(G.currentLevelTime, 0, 5);
         Do("wait 0.2");
         Assert.NotNull(Find<WinPanel>());
     }
