@@ -106,7 +106,7 @@ public class TunaHookController : MonoBehaviour
             // 25 bites; weight may go negative.
             MonoSingleton<GameManager>.GetInstance().playerController.TunaWight -=sharkEatWight;
             Vector2 bloodPoint = new Vector2(transform.position.x,transform.position.y-1);
-            ObjectPoolManager.Release(blood,transform.position);
+            ObjectPoolManager.Release(blood,bloodPoint);
         }
     }
 }

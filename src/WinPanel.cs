@@ -38,20 +38,20 @@ public class WinPanel : BasePanel
 
         if (!MonoSingleton<GameManager>.GetInstance().isGiveUpGame)
         {
-            // When no tuna weight is recorded, a flat 200 is used instead. With 35 fish weight,
-            // the screen shows 200 and the player gets 235 coins.
+            // When no tuna weight is recorded, a flat 200 is used instead. With 35 fish weight and
+            // no chest coins, the screen shows 200 and the player gets 235 coins.
             if (MonoSingleton<GameManager>.GetInstance().playerController.TunaWight <= 0)
             {
                 tunaWight.text = 200.ToString();
                 //金币刷新
-                GetCoin.text = (200+ MonoSingleton<GameManager>.GetInstance().playerController.getFishWight).ToString();
-                PersistentSingleton<ArchiveDataManager>.Instance.IncreaseCoinCount((int)200+ MonoSingleton<GameManager>.GetInstance().playerController.getFishWight);
+                GetCoin.text = (200+ MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin).ToString();
+                PersistentSingleton<ArchiveDataManager>.Instance.IncreaseCoinCount((int)200+ MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin);
             }
             else
             {
                 tunaWight.text = MonoSingleton<GameManager>.GetInstance().playerController.TunaWight.ToString();
                 //金币刷新
-                GetCoin.text = (MonoSingleton<GameManager>.GetInstance().playerController.TunaWight + MonoSingleton<GameManager>.GetInstance().playerController.getFishWight).ToString();
+                GetCoin.text = (MonoSingleton<GameManager>.GetInstance().playerController.TunaWight + MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin).ToString();
                 PersistentSingleton<ArchiveDataManager>.Instance.IncreaseCoinCount( MonoSingleton<GameManager>.GetInstance().playerController.TunaWight+ MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin);
             }
       
@@ -59,7 +59,7 @@ public class WinPanel : BasePanel
         else if(MonoSingleton<GameManager>.GetInstance().isGiveUpGame)
         {
             chaImage.SetActive(true);
-            GetCoin.text = (MonoSingleton<GameManager>.GetInstance().playerController.getFishWight).ToString();
+            GetCoin.text = (MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin).ToString();
             PersistentSingleton<ArchiveDataManager>.Instance.IncreaseCoinCount((int)MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin);
         }
         if (MonoSingleton<GameManager>.GetInstance().getTuna)

@@ -72,11 +72,12 @@ public class VoyageTests : Sea
     }
 
     [Theory]
-    [InlineData(0, false, "200", 235)]
-    [InlineData(600, false, "600", 635)]
-    [InlineData(600, true, "", 35)]
-    public void TheWinPanelPaysTheTunaOr200WithTheFishOnceOrTheFishOnlyOnGivingUp(int tuna, bool giveUp, string tunaText, int coins)
+    [InlineData(0, false, "200", 10, 245)]
+    [InlineData(600, false, "600", 10, 645)]
+    [InlineData(600, true, "", 0, 35)]
+    public void TheWinPanelPaysTheTunaOr200WithTheFishOnceOrTheFishOnlyOnGivingUp(int tuna, bool giveUp, string tunaText, int chestCoins, int coins)
     {
+        G.getTreaureChestCoin = chestCoins;
         P.getFishWight = 35;
         P.TunaWight = tuna;
         P.CurrentHungerValue = 75;
