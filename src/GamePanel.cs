@@ -5,14 +5,11 @@ using UnityEngine.UI;
 
 public class GamePanel : BasePanel
 {
-    #region 第二版
     List<GameObject> heartList = new List<GameObject>();
 
     private Transform heartBox;
     GameObject heart;
-    #endregion
 
-    #region 改bug的版本
     [Header("摇杆相关")]
     public Joystick joy;//移动摇杆
     [SerializeField] private GameObject joyObject;//移动摇杆画布
@@ -42,7 +39,6 @@ public class GamePanel : BasePanel
 
 
     [SerializeField] private GameObject jSIDE;
-    #endregion
 
     [SerializeField] private GameObject[] mobile_Button;//移动端按钮
 

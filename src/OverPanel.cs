@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 public class OverPanel : BasePanel
 {
-    #region 3代
     void OnEnable()
     {
     }
@@ -33,7 +32,6 @@ public class OverPanel : BasePanel
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);//重新加载
         });
     }
-    #endregion
 
     // Update is called once per frame
     void Update()

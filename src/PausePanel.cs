@@ -8,7 +8,6 @@ public class PausePanel : BasePanel
     // Start is called before the first frame update
     void Start()
     {
-        #region 3.0
         #region 选择按钮
         ////点击方法事件监听
         GetControl<Button>("btn_ReStart").onClick.AddListener(() =>
@@ -42,19 +41,16 @@ public class PausePanel : BasePanel
         });
 
         #endregion
-        #endregion
     }
 
     public override void ShowMe()
     {
-        #region 2.0版本
         base.ShowMe();
         // The slider is synced from the current BGM volume. Setting value raises onValueChanged
         // when the value differs, which writes the same volume back.
         this.GetControl<Slider>("Slider_MusicValue").value = PersistentSingleton<AudioManager>.Instance.audio_NormalBGM.volume;
         // Pausing here only sets isGamePause. Unlike OverPanel, Time.timeScale is left unchanged.
         GameInitialData.Instance.isGamePause = true;
-        #endregion
 
     }
 
