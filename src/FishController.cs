@@ -25,7 +25,7 @@ public class FishController : MonoBehaviour
     private float changeTimePoint;
     private float currentChangeTime;
     // 是不是被鱼钩勾住鱼了
-    protected bool isFhishHook;
+    protected bool isFishHook;
     // 鱼钩在的位置
     protected Transform hookPosition;
     // 鱼钩的脚本
@@ -69,7 +69,7 @@ public class FishController : MonoBehaviour
 
 
 
-        isFhishHook = false;
+        isFishHook = false;
         hitCount = 0;
         isHit = false;
         isHook = false;
@@ -102,7 +102,7 @@ public class FishController : MonoBehaviour
             hookController = collision.GetComponent<HookController>();
             if (!hookController.isFishHook && hookController.isAttack)
             {
-                isFhishHook = true;
+                isFishHook = true;
                 isBreakFree = false;
                 // isHook keeps repeated trigger entries during one catch from counting as several
                 // hookings.
@@ -127,18 +127,18 @@ public class FishController : MonoBehaviour
                 hitCount++;
                 isHit = true;
 
-                if (!isFhishHook)
+                if (!isFishHook)
                 {
                     SetRandomMoveDirectionAndMoveSpeed();
                 }
 
 
-            TriggerHapoon();
+            TriggerHarpoon();
         }
 
         if (collision.tag == "SharkZ")
         {
-            TriggerSharkLogi();
+            TriggerSharkLogic();
         }
     }
 
@@ -217,7 +217,7 @@ public class FishController : MonoBehaviour
     // 判断鱼是不是被鱼钩勾住
     protected virtual void FishHook()
     {
-        if (isFhishHook)
+        if (isFishHook)
         {
             // A hooked fish stops swimming on its own; the subclass moves it with the hook.
             currentMoveSpeed = 0;
@@ -284,7 +284,7 @@ public class FishController : MonoBehaviour
     // 重写鱼收集到鱼仓的逻辑
     virtual protected void HookRock() { }
     // 重写鱼碰撞到鲨鱼生成器的逻辑
-    virtual protected void TriggerSharkLogi() { }
+    virtual protected void TriggerSharkLogic() { }
     // 重写鱼被鱼叉刺中的逻辑
-    virtual protected void TriggerHapoon() { }
+    virtual protected void TriggerHarpoon() { }
 }

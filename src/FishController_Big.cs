@@ -36,7 +36,7 @@ public class FishController_Big : FishController
         base.Update();
         // Unhooked fish are removed once the player is on the island; a hooked one stays until
         // caught or freed.
-        if (MonoSingleton<GameManager>.GetInstance().isInIsland && !isFhishHook)
+        if (MonoSingleton<GameManager>.GetInstance().isInIsland && !isFishHook)
         {
             gameObject.SetActive(false);
         }
@@ -117,14 +117,14 @@ public class FishController_Big : FishController
         {
             SetRandomMoveDirectionAndMoveSpeed();
             hookController.recoverSpeed = hookController.initialRecoverSpeed;
-            isFhishHook = false;
+            isFishHook = false;
         }
     }
 
     // 触发鲨鱼洞的游动逻辑
-    protected override void TriggerSharkLogi()
+    protected override void TriggerSharkLogic()
     {
-        base.TriggerSharkLogi();
+        base.TriggerSharkLogic();
         // 重新改变鱼的行动方向
         SetRandomMoveDirectionAndMoveSpeed();
 
@@ -145,9 +145,9 @@ public class FishController_Big : FishController
     }
 
 	// 重写鱼被鱼叉击中的逻辑
-    protected override void TriggerHapoon()
+    protected override void TriggerHarpoon()
     {
-        base.TriggerHapoon();
+        base.TriggerHarpoon();
         ObjectPoolManager.Release(blood, transform.position);
     }
 }

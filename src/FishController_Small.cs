@@ -47,7 +47,7 @@ public class FishController_Small : FishController
     {
 
         base.Update();
-        if (MonoSingleton<GameManager>.GetInstance().isInIsland && !isFhishHook)
+        if (MonoSingleton<GameManager>.GetInstance().isInIsland && !isFishHook)
         {
             gameObject.SetActive(false);
         }
@@ -120,9 +120,9 @@ public class FishController_Small : FishController
 
     }
 
-    protected override void TriggerSharkLogi()
+    protected override void TriggerSharkLogic()
     {
-        base.TriggerSharkLogi();
+        base.TriggerSharkLogic();
         gameObject.SetActive(false);
     }
 }

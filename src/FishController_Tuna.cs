@@ -51,7 +51,7 @@ public class FishController_Tuna : FishController
     {
         base.IsHookFish();
 
-        FishHook_Tune();
+        FishHook_Tuna();
     }
 
 
@@ -66,7 +66,7 @@ public class FishController_Tuna : FishController
         gameObject.SetActive(false);
     }
 
-    private void FishHook_Tune()
+    private void FishHook_Tuna()
     {
         // Three counted harpoon hits stop the escape timer and keep the fish on the hook.
         if (hitCount < 3)
@@ -115,14 +115,14 @@ public class FishController_Tuna : FishController
         {
             SetRandomMoveDirectionAndMoveSpeed();
             hookController.recoverSpeed = hookController.initialRecoverSpeed;
-            isFhishHook = false;
+            isFishHook = false;
             playSFX = false;
         }
     }
 
-    protected override void TriggerHapoon()
+    protected override void TriggerHarpoon()
     {
-        base.TriggerHapoon();
+        base.TriggerHarpoon();
         ObjectPoolManager.Release(blood, transform.position);
 
     }

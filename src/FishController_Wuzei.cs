@@ -24,7 +24,7 @@ public class FishController_Wuzei : FishController
     protected override void Update()
     {
         base.Update();
-        if (MonoSingleton<GameManager>.GetInstance().isInIsland && !isFhishHook)
+        if (MonoSingleton<GameManager>.GetInstance().isInIsland && !isFishHook)
         {
             gameObject.SetActive(false);
         }
@@ -108,7 +108,7 @@ public class FishController_Wuzei : FishController
             SetRandomMoveDirectionAndMoveSpeed();
             hookController.recoverSpeed = hookController.initialRecoverSpeed;
             ObjectPoolManager.Release(ink, transform.position);
-            isFhishHook = false;
+            isFishHook = false;
             isHookHit = true;
 
         }

@@ -24,13 +24,13 @@ public class GamePanel : BasePanel
     /// <summary>
     /// Set by the pause button from isGamePause, which PausePanel sets while shown.
     /// </summary>
-    bool openPaesePanel;
+    bool openPausePanel;
 
     /// <summary>
-    /// inIsland makes the island timer start once per landing, and isLevaIsLand makes
+    /// inIsland makes the island timer start once per landing, and isLeaveIsland makes
     /// landIslandEvent broadcast once per stay.
     /// </summary>
-    bool isLevaIsLand = false;
+    bool isLeaveIsland = false;
     bool inIsland = false;
 
     [SerializeField] private GameObject giveUpButton;
@@ -50,7 +50,7 @@ public class GamePanel : BasePanel
         heart = Resources.Load<GameObject>("Prefabs/HeartImage");
         GetControl<Button>("btn_pause").onClick.AddListener(() =>
         {
-            PonePausePanel();
+            OpenPausePanel();
         });
 
         GetControl<Button>("GetFishWightCount_Button").onClick.AddListener(() =>
@@ -146,7 +146,7 @@ public class GamePanel : BasePanel
             }
             // Cleared on every island frame so that the timer's broadcast can fire once for this
             // stay.
-            isLevaIsLand = false;
+            isLeaveIsland = false;
         }
 
         else if (!MonoSingleton<GameManager>.GetInstance().isInIsland)
@@ -190,16 +190,16 @@ public class GamePanel : BasePanel
         dayCount.text = "Day: " + MonoSingleton<GameManager>.GetInstance().days.ToString();
     }
 
-    private void PonePausePanel()
+    private void OpenPausePanel()
     {
         // Each press shows the pause panel on the top layer when it is not shown, else hides it.
-        openPaesePanel = !GameInitialData.Instance.isGamePause;
-        if (openPaesePanel)
+        openPausePanel = !GameInitialData.Instance.isGamePause;
+        if (openPausePanel)
         {
             UIManager.GetInstance().ShowPanel<PausePanel>("PausePanel",E_UI_Layer.Top);
         }
 
-        if (!openPaesePanel)
+        if (!openPausePanel)
         {
             UIManager.GetInstance().HidePanel("PausePanel");
         }
@@ -234,10 +234,10 @@ public class GamePanel : BasePanel
         }
 
         // Broadcast at most once per island stay.
-        if (!isLevaIsLand)
+        if (!isLeaveIsland)
         {
             landIslandEvent.Broadcast();
-            isLevaIsLand = true;
+            isLeaveIsland = true;
         }
         giveUpButton.SetActive(false);
 
@@ -272,12 +272,12 @@ public class GamePanel : BasePanel
 
         MonoSingleton<GameManager>.GetInstance().currentLevelTime = 5f;
         // WaitForSeconds uses scaled time, so while timeScale is 0 the WinPanel does not appear.
-        StartCoroutine(GiveGame(5));
+        StartCoroutine(GiveUpGame(5));
 
         MonoSingleton<GameManager>.GetInstance().isGiveUpGame = true;
     }
 
-    private System.Collections.IEnumerator GiveGame(float time)
+    private System.Collections.IEnumerator GiveUpGame(float time)
     {
         yield return new WaitForSeconds(time);
         UIManager.GetInstance().ShowPanel<WinPanel>("WinPanel", E_UI_Layer.Top);

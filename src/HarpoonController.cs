@@ -15,7 +15,7 @@ public class HarpoonController : MonoBehaviour
 
     private Vector3 endPosition;
     bool isAttack =false;
-    bool isDisWillPower = false;
+    bool isDecreaseWillPower = false;
     BoxCollider2D coll2D;
 
     void Awake() 
@@ -75,10 +75,10 @@ public class HarpoonController : MonoBehaviour
     {
         // Only the first shark hit per throw costs willpower; the flag resets when the harpoon
         // returns.
-        if(collision.tag =="Shark" && isAttack && !isDisWillPower)
+        if(collision.tag =="Shark" && isAttack && !isDecreaseWillPower)
         {
             MonoSingleton<GameManager>.GetInstance().playerController.CurrentWillPowerValue -= MonoSingleton<GameManager>.GetInstance().playerController.increaseWillPowerValue_BigFish;
-            isDisWillPower = true;
+            isDecreaseWillPower = true;
         }
     }
 
@@ -128,7 +128,7 @@ public class HarpoonController : MonoBehaviour
         {
             haipoomState = HookState.Rock;
             isAttack = false;
-            isDisWillPower = false;
+            isDecreaseWillPower = false;
         }
     }
     /// <summary>

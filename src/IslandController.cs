@@ -59,7 +59,7 @@ public class IslandController : MonoBehaviour
     void Update() 
     {
         Enter();
-        Eixt();
+        Exit();
     }
 
     void Enter()
@@ -83,13 +83,13 @@ public class IslandController : MonoBehaviour
             boatPosition = GameObject.FindWithTag("Boat").transform;
             if(MonoSingleton<GameManager>.GetInstance().isDeaprture)
             {
-                Vector3 startPositon = new Vector3(5, 0,0);
-                transform.position = Vector3.MoveTowards(transform.position,startPositon,moveSpeed*Time.deltaTime);
+                Vector3 startPosition = new Vector3(5, 0,0);
+                transform.position = Vector3.MoveTowards(transform.position,startPosition,moveSpeed*Time.deltaTime);
             }
             else if(!MonoSingleton<GameManager>.GetInstance().isDeaprture)
             {
-                Vector3 startPositon = new Vector3(-5, 0,0);
-                transform.position = Vector3.MoveTowards(transform.position,startPositon,moveSpeed*Time.deltaTime);
+                Vector3 startPosition = new Vector3(-5, 0,0);
+                transform.position = Vector3.MoveTowards(transform.position,startPosition,moveSpeed*Time.deltaTime);
             }
             isExit = true;
             // Night scenery and fading only start from the first landing onward and once the
@@ -147,7 +147,7 @@ public class IslandController : MonoBehaviour
     /// the opposite side at the boat's height, ready for the next landing; boatPosition must have
     /// been set by a landing first.
     /// </summary>
-    void Eixt()
+    void Exit()
     {
         if(!MonoSingleton<GameManager>.GetInstance().isLandIsland)
         {
@@ -177,8 +177,8 @@ public class IslandController : MonoBehaviour
                 {
                     if(transform.position.x <=-stratPosition)
                     {
-                        Vector3 startPositon = new Vector3(stratPosition, boatPosition.position.y, 0);
-                        transform.position = startPositon;
+                        Vector3 startPosition = new Vector3(stratPosition, boatPosition.position.y, 0);
+                        transform.position = startPosition;
                         isExit = false;
                     }
                 }
@@ -186,8 +186,8 @@ public class IslandController : MonoBehaviour
                 {
                     if(transform.position.x >= stratPosition)
                     {
-                        Vector3 startPositon = new Vector3(-stratPosition, boatPosition.position.y, 0);
-                        transform.position = startPositon;
+                        Vector3 startPosition = new Vector3(-stratPosition, boatPosition.position.y, 0);
+                        transform.position = startPosition;
                         isExit = false;
                     }
                 }

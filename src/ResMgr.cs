@@ -43,7 +43,7 @@ public class ResMgr : SingletonBase<ResMgr>
     public void LoadAsync<T>(string name, UnityEngine.Events.UnityAction<T> callback) where T:UnityEngine.Object
     {
         //协程异步加载 通过外面 传入进来的 委托 调用 处理加载完 应该拿到数据后 的逻辑
-        SingletonBase<MonoMgr>.GetInstance().StartCoroutine(ReallyLoadAsyns<T>(name, callback));
+        SingletonBase<MonoMgr>.GetInstance().StartCoroutine(ReallyLoadAsync<T>(name, callback));
     }
     /// <summary>
     /// 专门用于 协程加载资源
@@ -53,7 +53,7 @@ public class ResMgr : SingletonBase<ResMgr>
     /// <param name="name"></param>
     /// <param name="callback"></param>
     /// <returns></returns>
-    private IEnumerator ReallyLoadAsyns<T>(String name, UnityAction<T> callback) where T : UnityEngine.Object
+    private IEnumerator ReallyLoadAsync<T>(String name, UnityAction<T> callback) where T : UnityEngine.Object
     {
         //就像 之前的 异步加载场景 一样 需要 resourcesRequest 来对象记录 异步加载资源 的 信息
         ResourceRequest rr = Resources.LoadAsync<T>(name);

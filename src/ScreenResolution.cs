@@ -11,14 +11,14 @@ public class ScreenResolution : MonoBehaviour
 
     private void Awake()
     {
-        Vector2 vvresolution = VivewResolution();//获取适配分辨率，并将值赋给设置的分辨率
+        Vector2 resolution = ViewResolution();//获取适配分辨率，并将值赋给设置的分辨率
         // Runs once at startup and switches to fullscreen at a size that keeps the
         // m_Width:m_Height ratio.
-        Screen.SetResolution((int)vvresolution.x, (int)vvresolution.y, true);
+        Screen.SetResolution((int)resolution.x, (int)resolution.y, true);
     }
 
     /// 在不更改设计分辨率的情况下根据实际分辨率适配视口区域
-    public Vector2 VivewResolution()
+    public Vector2 ViewResolution()
     {
         // 实际分辨率 
         int realw = Screen.width;

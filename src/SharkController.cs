@@ -45,13 +45,13 @@ public class SharkController : MonoBehaviour
     private bool isDie;
     [SerializeField] GameObject dieBool;
 
-    private float intiliRotationspeed;
+    private float initialRotationspeed;
     [SerializeField] private float rotationspeed = 10;
     [SerializeField] private float _targetAngle = 20;
     // The base rotation speed is taken once, as an attack multiplies rotationspeed.
     void Awake()
     {
-        intiliRotationspeed = rotationspeed;
+        initialRotationspeed = rotationspeed;
     }
 
     /// <summary>
@@ -76,7 +76,7 @@ public class SharkController : MonoBehaviour
         // below y -2.
         if (!isDie)
         {
-            ShaekRandomAction();
+            SharkRandomAction();
 
             if(actionType == SharkActionType.Swim)
             {
@@ -207,14 +207,14 @@ public class SharkController : MonoBehaviour
         // times the base so the turn toward the boat is quick.
         if(transform.position.x >0)
         {
-            rotationspeed = intiliRotationspeed*10;
+            rotationspeed = initialRotationspeed*10;
             transform.localScale = new Vector3(-1, 1, 1);
 
             FishRotation(1);
         }
         else if(transform.position.x <0)
         {
-            rotationspeed = intiliRotationspeed*10;
+            rotationspeed = initialRotationspeed*10;
             transform.localScale = new Vector3(1, 1, 1);
             FishRotation(-1);
         }
@@ -260,13 +260,13 @@ public class SharkController : MonoBehaviour
             // Attack_Boat or ActivityBoundary; the bite and the attack's end follow the hook.
             if(transform.position.x >boatPosition.position.x)
             {
-                rotationspeed = intiliRotationspeed*10;
+                rotationspeed = initialRotationspeed*10;
                 transform.localScale = new Vector3(-1, 1, 1);
                 FishRotation(1);
             }
             else if(transform.position.x <boatPosition.position.x)
             {
-                rotationspeed = intiliRotationspeed*10;
+                rotationspeed = initialRotationspeed*10;
                 transform.localScale = new Vector3(1, 1, 1);
                 FishRotation(-1);
             }
@@ -294,28 +294,28 @@ public class SharkController : MonoBehaviour
     /// boat once the tuna is caught); 4-6 attack the boat and 7-9 attack the fish, but only when
     /// facing left on the right half; otherwise swim.
     /// </summary>
-    void ShaekRandomAction()
+    void SharkRandomAction()
     {
         currentActionTime -=Time.deltaTime;
         if(currentActionTime <=0)
         {
-            int rondom = Random.Range(0,10);
-            if(rondom < 4)
+            int random = Random.Range(0,10);
+            if(random < 4)
             {
                 actionType = SharkActionType.Swim;
-                if(MonoSingleton<GameManager>.GetInstance().getTuna &&rondom >=2)
+                if(MonoSingleton<GameManager>.GetInstance().getTuna &&random >=2)
                 {
                     actionType = SharkActionType.Attack_Boat;
                 }
             }
             else if(transform.localScale.x <=0 && transform.position.x > 0)
             {
-                if(rondom >= 4 && rondom<=6)
+                if(random >= 4 && random<=6)
                 {
                     actionType = SharkActionType.Attack_Boat;
                 }
 
-                if(rondom > 6)
+                if(random > 6)
                 {
                     actionType = SharkActionType.Attack_Fish;
                 }
@@ -373,7 +373,7 @@ public class SharkController : MonoBehaviour
     {
         if(!isAttack)
         {
-            rotationspeed = intiliRotationspeed;
+            rotationspeed = initialRotationspeed;
             if(moveDirection.x > 0)
             {
                 transform.localScale = new Vector3(1,1,1);

@@ -36,11 +36,11 @@ public class TunaHookController : MonoBehaviour
     
     void Update()
     {
-        SicthFishCloth();
+        SwitchFishCloth();
         MoveAndRotation();
     }
 
-    void SicthFishCloth()
+    void SwitchFishCloth()
     {
         if(MonoSingleton<GameManager>.GetInstance().getTuna)
         {
