@@ -13,7 +13,6 @@ public class HarpoonController : MonoBehaviour
     [SerializeField]private GameObject[] harpoonType;
     [SerializeField]private GameObject endPositionObject;
 
-    private Vector3 endPosition;
     bool isAttack =false;
     bool isDecreaseWillPower = false;
     BoxCollider2D coll2D;
@@ -86,8 +85,7 @@ public class HarpoonController : MonoBehaviour
     {
         if(MonoSingleton<GameManager>.GetInstance().harpoonEndController.isAttack)
         {
-            endPosition = endPositionObject.transform.position;
-            stretchEndPosition = endPosition;
+            stretchEndPosition = endPositionObject.transform.position;
             PersistentSingleton<AudioManager>.Instance.PlayMusicByName_ModulateSFX("投掷渔叉");
         }
         else

@@ -17,7 +17,7 @@ public class RankPanel : BasePanel
 
         GetControl<UnityEngine.UI.Button>("btn_Back").onClick.AddListener(()=> 
         {
-            SingletonBase<UIManager>.GetInstance().HidePanel("RankPanel"); ;
+            SingletonBase<UIManager>.GetInstance().HidePanel("RankPanel");
         });
         GetControl<UnityEngine.UI.Button>("btn_Clear").onClick.AddListener(() =>
         {

@@ -45,7 +45,7 @@ public class WinPanel : BasePanel
                 tunaWight.text = 200.ToString();
                 //金币刷新
                 GetCoin.text = (200+ MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin).ToString();
-                PersistentSingleton<ArchiveDataManager>.Instance.IncreaseCoinCount((int)200+ MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin);
+                PersistentSingleton<ArchiveDataManager>.Instance.IncreaseCoinCount(200+ MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin);
             }
             else
             {
@@ -60,7 +60,7 @@ public class WinPanel : BasePanel
         {
             chaImage.SetActive(true);
             GetCoin.text = (MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin).ToString();
-            PersistentSingleton<ArchiveDataManager>.Instance.IncreaseCoinCount((int)MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin);
+            PersistentSingleton<ArchiveDataManager>.Instance.IncreaseCoinCount(MonoSingleton<GameManager>.GetInstance().playerController.getFishWight + MonoSingleton<GameManager>.GetInstance().getTreaureChestCoin);
         }
         if (MonoSingleton<GameManager>.GetInstance().getTuna)
         {
